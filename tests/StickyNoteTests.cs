@@ -37,4 +37,19 @@ public class StickyNoteTests : IDisposable
 
         Assert.Equal("第二行", File.ReadAllText(file));
     }
+
+    [Fact]
+    public void AFailedSaveIsRetriedOnClose()
+    {
+        Directory.CreateDirectory(file);
+        Form note = Ui.Open("StickyNote");
+        Label state = Ui.Get<Label>(note, 0);
+        Ui.Get<TextBox>(note, 0).Text = "hello";
+        Assert.True(Ui.PumpUntil(() => state.Text.StartsWith("保存失败：")));
+
+        Directory.Delete(file);
+        note.Close();
+
+        Assert.Equal("hello", File.ReadAllText(file));
+    }
 }

@@ -80,11 +80,11 @@ class StickyNote : Form
     void Save()
     {
         if (!dirty) return;
-        // Cleared before writing, so a failed save is not retried until the text changes again.
-        dirty = false;
         try
         {
             File.WriteAllText(FilePath, box.Text);
+            // Cleared only once written, so a failed save is retried at the next tick or on close.
+            dirty = false;
             state.Text = "已保存 " + DateTime.Now.ToString("HH:mm:ss") + " · " + FilePath;
         }
         catch (Exception ex)
