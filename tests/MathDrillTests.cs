@@ -34,6 +34,7 @@ public class MathDrillTests
             Assert.Equal("答对 0 题 · 答错 1 题 · 正确率 0%", score.Text);
 
             Enter(drill, ans.ToString());
+            Assert.Equal("对了！", feedback.Text);
             Assert.Equal("答对 1 题 · 答错 1 题 · 正确率 50%", score.Text);
             Assert.Equal("", Ui.Get<TextBox>(drill, 0).Text);
         }

@@ -104,11 +104,11 @@ class MathDrill : Form
         if (user == ans)
         {
             right++;
-            feedback.Text = "对了！";
-            feedback.ForeColor = Color.FromArgb(120, 220, 160);
             // A failed sound must not stop the move to the next question.
             try { System.Media.SystemSounds.Asterisk.Play(); } catch { }
             NewQuestion();
+            feedback.Text = "对了！";
+            feedback.ForeColor = Color.FromArgb(120, 220, 160);
         }
         else
         {
