@@ -82,4 +82,19 @@ public class WordCardsTests : IDisposable
             Assert.Equal("", Ui.Get<Label>(cards, 3).Text);
         }
     }
+
+    [Fact]
+    public void AnUnreadableListShowsTheSampleLockedAndKeepsTheFile()
+    {
+        File.WriteAllText(file, "cat|猫");
+        Form cards;
+        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+            cards = Ui.Open("WordCards");
+        Assert.Equal("第 1 / 8 个", Ui.Get<Label>(cards, 1).Text);
+        Assert.True(Ui.Get<TextBox>(cards, 0).ReadOnly);
+        Ui.Get<TextBox>(cards, 0).Text = "dog|狗";
+        cards.Close();
+
+        Assert.Equal("cat|猫", File.ReadAllText(file));
+    }
 }

@@ -99,10 +99,10 @@ class WordCards : Form {
     }
 
     void Load() {
-        // A missing or unreadable file falls back to the sample list, which the reload then writes
-        // to disk.
+        // A missing or unreadable file falls back to the sample list. The reload writes it to disk
+        // for a missing file; an unreadable one locks the list, so it is not saved over.
         try { list.Text = File.Exists(FilePath) ? File.ReadAllText(FilePath) : Sample; }
-        catch { list.Text = Sample; }
+        catch { list.ReadOnly = true; list.Text = Sample; }
         // The handler does not fire if the new text equals the current text (an empty words.txt,
         // for example), so reload explicitly.
         Reload();
@@ -110,6 +110,7 @@ class WordCards : Form {
 
     void Save() {
         // This runs on every keystroke, and write failures are silently ignored.
+        if (list.ReadOnly) return;
         try { File.WriteAllText(FilePath, list.Text); }
         catch { }
     }
