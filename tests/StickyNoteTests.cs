@@ -52,4 +52,18 @@ public class StickyNoteTests : IDisposable
 
         Assert.Equal("hello", File.ReadAllText(file));
     }
+
+    [Fact]
+    public void AnUnreadableNoteIsShownLockedAndKeptOnDisk()
+    {
+        File.WriteAllText(file, "旧笔记");
+        Form note;
+        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+            note = Ui.Open("StickyNote");
+        Assert.StartsWith("读取失败：", Ui.Get<Label>(note, 0).Text);
+        Assert.True(Ui.Get<TextBox>(note, 0).ReadOnly);
+        note.Close();
+
+        Assert.Equal("旧笔记", File.ReadAllText(file));
+    }
 }

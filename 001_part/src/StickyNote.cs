@@ -68,7 +68,13 @@ class StickyNote : Form
             if (File.Exists(FilePath))
                 box.Text = File.ReadAllText(FilePath);
         }
-        catch { }
+        catch (Exception ex)
+        {
+            // An unread note must not be saved over, so the box is locked.
+            box.ReadOnly = true;
+            state.Text = "读取失败：" + ex.Message;
+            return;
+        }
         state.Text = "自动保存 · " + FilePath;
     }
 
