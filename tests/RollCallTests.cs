@@ -51,4 +51,18 @@ public class RollCallTests : IDisposable
             Assert.Equal("张三", Ui.Get<Label>(rollCall, 2).Text);
         }
     }
+
+    [Fact]
+    public void AnUnreadableListIsShownLockedAndKeptOnDisk()
+    {
+        File.WriteAllText(file, "张三");
+        Form rollCall;
+        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+            rollCall = Ui.Open("RollCall");
+        Assert.Equal("名单读取失败", Ui.Get<Label>(rollCall, 2).Text);
+        Assert.True(Ui.Get<TextBox>(rollCall, 0).ReadOnly);
+        rollCall.Close();
+
+        Assert.Equal("张三", File.ReadAllText(file));
+    }
 }

@@ -80,6 +80,9 @@ internal class RollCall : Form {
                 names.Text = File.ReadAllText(FilePath);
             }
         } catch {
+            // An unread roster must not be saved over, so the list is locked.
+            names.ReadOnly = true;
+            result.Text = "名单读取失败";
         }
     }
 
