@@ -56,9 +56,7 @@ public class RollCallTests : IDisposable
     public void AnUnreadableListIsShownLockedAndKeptOnDisk()
     {
         File.WriteAllText(file, "张三");
-        Form rollCall;
-        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
-            rollCall = Ui.Open("RollCall");
+        Form rollCall = Ui.OpenWhileLocked("RollCall", file);
         Assert.Equal("名单读取失败", Ui.Get<Label>(rollCall, 2).Text);
         Assert.True(Ui.Get<TextBox>(rollCall, 0).ReadOnly);
         rollCall.Close();

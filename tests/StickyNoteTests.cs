@@ -57,9 +57,7 @@ public class StickyNoteTests : IDisposable
     public void AnUnreadableNoteIsShownLockedAndKeptOnDisk()
     {
         File.WriteAllText(file, "旧笔记");
-        Form note;
-        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
-            note = Ui.Open("StickyNote");
+        Form note = Ui.OpenWhileLocked("StickyNote", file);
         Assert.StartsWith("读取失败：", Ui.Get<Label>(note, 0).Text);
         Assert.True(Ui.Get<TextBox>(note, 0).ReadOnly);
         note.Close();

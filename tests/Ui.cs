@@ -20,6 +20,13 @@ static class Ui
         return form;
     }
 
+    // Opens a program while its file exists but can't be read, as when another program holds it.
+    public static Form OpenWhileLocked(string program, string file)
+    {
+        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
+            return Open(program);
+    }
+
     public static T Get<T>(Form form, int n) where T : Control
     {
         return form.Controls.OfType<T>().ElementAt(n);

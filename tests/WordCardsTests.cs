@@ -87,9 +87,7 @@ public class WordCardsTests : IDisposable
     public void AnUnreadableListShowsTheSampleLockedAndKeepsTheFile()
     {
         File.WriteAllText(file, "cat|猫");
-        Form cards;
-        using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.None))
-            cards = Ui.Open("WordCards");
+        Form cards = Ui.OpenWhileLocked("WordCards", file);
         Assert.Equal("第 1 / 8 个", Ui.Get<Label>(cards, 1).Text);
         Assert.True(Ui.Get<TextBox>(cards, 0).ReadOnly);
         Ui.Get<TextBox>(cards, 0).Text = "dog|狗";
