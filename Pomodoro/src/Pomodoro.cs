@@ -7,10 +7,10 @@ class Pomodoro : Form
     /// <summary>
     /// Ticks arrive on the UI thread, so handlers may touch controls directly.
     /// </summary>
-    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+    Timer timer = new Timer();
     int left = 25 * 60;
     bool running;
-    Label lbl = new Label();
+    Label clock = new Label();
     Button btnStart = new Button();
     Button btnReset = new Button();
     Label tip = new Label();
@@ -23,12 +23,12 @@ class Pomodoro : Form
         FormBorderStyle = FormBorderStyle.FixedSingle;
         MaximizeBox = false;
         Font = new Font("Microsoft YaHei UI", 12f);
-        lbl.Bounds = new Rectangle(0, 34, 430, 110);
-        lbl.TextAlign = ContentAlignment.MiddleCenter;
-        lbl.Font = new Font("Consolas", 56f, FontStyle.Bold);
-        lbl.ForeColor = Color.FromArgb(120, 220, 205);
-        lbl.Text = "25:00";
-        Controls.Add(lbl);
+        clock.Bounds = new Rectangle(0, 34, 430, 110);
+        clock.TextAlign = ContentAlignment.MiddleCenter;
+        clock.Font = new Font("Consolas", 56f, FontStyle.Bold);
+        clock.ForeColor = Color.FromArgb(120, 220, 205);
+        clock.Text = "25:00";
+        Controls.Add(clock);
         tip.Bounds = new Rectangle(0, 140, 430, 24);
         tip.TextAlign = ContentAlignment.MiddleCenter;
         tip.ForeColor = Color.FromArgb(150, 170, 195);
@@ -37,14 +37,14 @@ class Pomodoro : Form
         Controls.Add(tip);
         btnStart.Text = "开始";
         btnStart.Bounds = new Rectangle(96, 182, 112, 48);
-        btnStart.Click += new EventHandler(BtnStart_Click);
+        btnStart.Click += BtnStart_Click;
         Controls.Add(btnStart);
         btnReset.Text = "重置";
         btnReset.Bounds = new Rectangle(222, 182, 112, 48);
-        btnReset.Click += new EventHandler(BtnReset_Click);
+        btnReset.Click += BtnReset_Click;
         Controls.Add(btnReset);
         timer.Interval = 1000;
-        timer.Tick += new EventHandler(Timer_Tick);
+        timer.Tick += Timer_Tick;
     }
     [STAThread] static void Main() { Application.Run(new Pomodoro()); }
     void BtnStart_Click(object sender, EventArgs e)
@@ -55,8 +55,8 @@ class Pomodoro : Form
         if (running && left <= 0)
         {
             left = 25 * 60;
-            lbl.ForeColor = Color.FromArgb(120, 220, 205);
-            Show();
+            clock.ForeColor = Color.FromArgb(120, 220, 205);
+            UpdateClock();
         }
         btnStart.Text = running ? "暂停" : "继续";
         tip.Text = running ? "专注中，别开小差" : "已暂停";
@@ -69,8 +69,8 @@ class Pomodoro : Form
         left = 25 * 60;
         btnStart.Text = "开始";
         tip.Text = "点开始，专注 25 分钟";
-        lbl.ForeColor = Color.FromArgb(120, 220, 205);
-        Show();
+        clock.ForeColor = Color.FromArgb(120, 220, 205);
+        UpdateClock();
     }
     void Timer_Tick(object sender, EventArgs e)
     {
@@ -84,22 +84,21 @@ class Pomodoro : Form
             // Clamp so the display reads 00:00 rather than a negative value.
             left = 0;
             btnStart.Text = "开始";
-            lbl.ForeColor = Color.FromArgb(255, 120, 120);
-            Show();
+            clock.ForeColor = Color.FromArgb(255, 120, 120);
+            UpdateClock();
             tip.Text = "时间到，休息 5 分钟吧";
             // A failed sound is ignored so the message still appears.
             try { System.Media.SystemSounds.Exclamation.Play(); } catch {}
             MessageBox.Show("25 分钟到了，起来活动一下吧！", "番茄钟", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
         }
-        Show();
+        UpdateClock();
     }
     /// <summary>
-    /// Hides Control.Show(), so every unqualified Show() call in this class redraws the label and
-    /// never shows the form. Example: left = 1499 gives "24:59".
+    /// Redraws the clock from the seconds left. Example: left = 1499 gives "24:59".
     /// </summary>
-    void Show()
+    void UpdateClock()
     {
-        lbl.Text = string.Format("{0:00}:{1:00}", left / 60, left % 60);
+        clock.Text = string.Format("{0:00}:{1:00}", left / 60, left % 60);
     }
 }
