@@ -30,12 +30,12 @@ class WordCards : Form {
         MaximizeBox = false;
         Font = new Font("Microsoft YaHei UI", 12);
 
-        Label lbl = new Label();
-        lbl.Text = "词表（每行：单词|释义）";
-        lbl.Bounds = new Rectangle(20, 12, 400, 22);
-        lbl.ForeColor = Color.FromArgb(150, 170, 195);
-        lbl.Font = new Font("Microsoft YaHei UI", 9);
-        Controls.Add(lbl);
+        Label heading = new Label();
+        heading.Text = "词表（每行：单词|释义）";
+        heading.Bounds = new Rectangle(20, 12, 400, 22);
+        heading.ForeColor = Color.FromArgb(150, 170, 195);
+        heading.Font = new Font("Microsoft YaHei UI", 9);
+        Controls.Add(heading);
 
         list.Bounds = new Rectangle(20, 38, 520, 130);
         list.Multiline = true;
@@ -73,7 +73,7 @@ class WordCards : Form {
         btnShow.ForeColor = Color.White;
         btnShow.FlatStyle = FlatStyle.Flat;
         btnShow.FlatAppearance.BorderSize = 0;
-        btnShow.Click += new EventHandler(BtnShow_Click);
+        btnShow.Click += BtnShow_Click;
         Controls.Add(btnShow);
 
         btnNext.Text = "下一个";
@@ -82,7 +82,7 @@ class WordCards : Form {
         btnNext.ForeColor = Color.White;
         btnNext.FlatStyle = FlatStyle.Flat;
         btnNext.FlatAppearance.BorderSize = 0;
-        btnNext.Click += new EventHandler(BtnNext_Click);
+        btnNext.Click += BtnNext_Click;
         Controls.Add(btnNext);
 
         Label tip = new Label();
@@ -94,7 +94,7 @@ class WordCards : Form {
         Controls.Add(tip);
 
         KeyPreview = true;
-        KeyDown += new KeyEventHandler(WordCards_KeyDown);
+        KeyDown += WordCards_KeyDown;
         Load();
     }
 
