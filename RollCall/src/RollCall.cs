@@ -26,12 +26,12 @@ internal class RollCall : Form {
         MaximizeBox = false;
         Font = new Font("Microsoft YaHei UI", 12f);
 
-        Label h = new Label();
-        h.Text = "名单（一行一个名字）";
-        h.Bounds = new Rectangle(22, 16, 300, 24);
-        h.ForeColor = Color.FromArgb(150, 170, 195);
-        h.Font = new Font("Microsoft YaHei UI", 10f);
-        Controls.Add(h);
+        Label heading = new Label();
+        heading.Text = "名单（一行一个名字）";
+        heading.Bounds = new Rectangle(22, 16, 300, 24);
+        heading.ForeColor = Color.FromArgb(150, 170, 195);
+        heading.Font = new Font("Microsoft YaHei UI", 10f);
+        Controls.Add(heading);
 
         names.Bounds = new Rectangle(22, 44, 476, 180);
         names.Multiline = true;
@@ -102,8 +102,7 @@ internal class RollCall : Form {
     /// often. "A\r\n\r\n B \nA" gives A, B, A.
     /// </summary>
     private string[] List() {
-        string txt = names.Text.Replace("\r", "");
-        string[] raw = txt.Split('\n');
+        string[] raw = names.Text.Replace("\r", "").Split('\n');
         var list = new System.Collections.Generic.List<string>();
         for (int i = 0; i < raw.Length; i++) {
             string n = raw[i].Trim();
